@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace VisioParentChild
+{
+    public partial class App : Application
+    {
+    }
+}
