@@ -47,6 +47,27 @@ namespace VisioParentChild
             treeShapes.ItemsSource = shapesWithConnections;
         }
 
+        private void FindChildren(ShapeWrapper parent, List<Shape> processedShapes)
+        {
+            processedShapes.Add(parent.Shape);
+            foreach (Connect fromConnect in parent.Shape.FromConnects)
+            {
+                // The connector is processed too, so that it never becomes a root.
+                Shape connector = fromConnect.FromSheet;
+                processedShapes.Add(connector);
+                foreach (Connect connect in connector.Connects)
+                {
+                    // Shapes already listed are skipped, so connectors in a ring do not loop.
+                    if (!processedShapes.Contains(connect.ToSheet))
+                    {
+                        ShapeWrapper child = new ShapeWrapper(connect.ToSheet);
+                        parent.Children.Add(child);
+                        FindChildren(child, processedShapes);
+                    }
+                }
+            }
+        }
+
         private void mnuOpen_Click(object sender, RoutedEventArgs e)
         {
             OpenFileDialog openDialog = new OpenFileDialog();
