@@ -74,7 +74,7 @@ namespace VisioParentChild
             openDialog.Filter = "Visio Diagrams|*.vsd;*.vdx";
 
             bool? result = openDialog.ShowDialog();
-            if (result == true && result.HasValue)
+            if (result == true)
             {
                 // Assigning Src loads the file into the control. The tree is built in the
                 // DocumentOpened handler, not here.
